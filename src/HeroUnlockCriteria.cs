@@ -1,8 +1,6 @@
 /// <summary>
-/// What a hero's unlock values count; nothing reads it yet.
+/// How a hero is unlocked; its values are set in the editor and nothing reads them yet.
 /// </summary>
 public enum HeroUnlockCriteria
 {
-	Cash,
-	Level
 }

@@ -70,7 +70,11 @@ namespace UnityEngine
 			}
 			foreach (MonoBehaviour behaviour in starting.ToArray())
 			{
-				if (behaviour == null || behaviour.gameObject.activeInHierarchy)
+				if (behaviour == null)
+				{
+					starting.Remove(behaviour);
+				}
+				else if (behaviour.gameObject.activeInHierarchy)
 				{
 					starting.Remove(behaviour);
 					object result;

@@ -163,7 +163,9 @@ public class GameTests
 		Tap("UIManager", "OnPauseMenuResumeClicked");
 		Assert.False(Shown("gamePausedMenu"));
 		Assert.Equal(1f, Time.timeScale);
+		Printed();
 		Tap("UIManager", "OnMainMenuClicked");
+		Assert.DoesNotContain("banner", Printed());
 		string screen = Host.Render();
 		Assert.StartsWith("UIManager\n  mainMenu\n", screen);
 		Assert.Equal(screen.IndexOf("UIManager\n"), screen.LastIndexOf("UIManager\n"));
