@@ -153,6 +153,7 @@ public class IAPController : MonoBehaviour
 		// an empty list.
 		if (purchasedProduct.Equals(allProductIDs[0]))
 		{
+			AdsManager.Instance.RemoveAds();
 		}
 	}
 }

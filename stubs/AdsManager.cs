@@ -1,5 +1,7 @@
-// Stand-in for the ad service: it is not rebuilt, and prints which ad it would show.
+// Stand-in for the ad service: it is not rebuilt, and prints which ad it would show until the ads
+// are removed, which PlayerPrefs keep.
 using System;
+using UnityEngine;
 
 public class AdsManager
 {
@@ -15,7 +17,15 @@ public class AdsManager
 
 	private void Show(string ad)
 	{
-		Console.WriteLine("Ad: " + ad);
+		if (PlayerPrefs.GetInt("_adsRemoved", 0) == 0)
+		{
+			Console.WriteLine("Ad: " + ad);
+		}
+	}
+
+	public void RemoveAds()
+	{
+		PlayerPrefs.SetInt("_adsRemoved", 1);
 	}
 
 	public void ShowBanner()

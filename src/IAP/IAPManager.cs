@@ -54,12 +54,19 @@ namespace IAP
 			pendingConsumables = new List<string>();
 			for (int i = 0; i < androidSKUs.Count; i++)
 			{
+				BillingService.SharedInstance.Register(androidSKUs[i]);
+			}
+			if (BillingService.SharedInstance.Connect(androidIAPSecret))
+			{
+				m_isInit = true;
+				if (OnIAPInitializedEvent != null)
+				{
+					OnIAPInitializedEvent();
+				}
+				RestoreNonConsumableItems();
 			}
 		}
 
-		/// <summary>
-		/// m_isInit is only set false in the constructor, so this returns false.
-		/// </summary>
 		public bool IsInAppInitialized()
 		{
 			return m_isInit;
@@ -72,6 +79,7 @@ namespace IAP
 			case RuntimePlatform.Android:
 				// Throws when InitIAP returned early, since the list is then null.
 				pendingConsumables.Add(productID);
+				Purchase(productID, isConsumable: true);
 				return;
 			case RuntimePlatform.IPhonePlayer:
 				return;
@@ -88,6 +96,7 @@ namespace IAP
 			switch (Application.platform)
 			{
 			case RuntimePlatform.Android:
+				Purchase(productID, isConsumable: false);
 				break;
 			case RuntimePlatform.IPhonePlayer:
 				return;
@@ -101,16 +110,44 @@ namespace IAP
 		}
 
 		/// <summary>
-		/// Returns an empty product regardless of the id passed.
+		/// A bought consumable waiting in pendingConsumables is consumed and taken off the list.
+		/// </summary>
+		private void Purchase(string productID, bool isConsumable)
+		{
+			string errorMessage;
+			bool result = BillingService.SharedInstance.Buy(productID, out errorMessage);
+			if (result && pendingConsumables.Remove(productID))
+			{
+				BillingService.SharedInstance.Consume(productID);
+			}
+			if (OnProductPurchasedEvent != null)
+			{
+				OnProductPurchasedEvent(productID, result, errorMessage, isConsumable);
+			}
+		}
+
+		/// <summary>
+		/// The store gives the product's id; an id it does not hold gives an empty product.
 		/// </summary>
 		public IAPProduct GetProductDetails(string produceID)
 		{
 			IAPProduct result = new IAPProduct();
+			if (BillingService.SharedInstance.Holds(produceID))
+			{
+				result.productId = produceID;
+			}
 			return result;
 		}
 
 		public void RestoreNonConsumableItems()
 		{
+			foreach (string productID in BillingService.SharedInstance.Owned())
+			{
+				if (OnAndroidInventoryLoadedEvent != null)
+				{
+					OnAndroidInventoryLoadedEvent(productID);
+				}
+			}
 		}
 	}
 }

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using IAP;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -18,6 +20,7 @@ public class GameTests
 		Console.SetOut(output);
 		Host.Reset();
 		PlayerPrefs.DeleteAll();
+		BillingService.SharedInstance = new BillingService();
 		Scenes.Start();
 	}
 
@@ -56,7 +59,7 @@ public class GameTests
 		Assert.Contains("  mainMenu\n    cash \"" + $"{1500:C0}" + "\"\n", screen);
 		Assert.DoesNotContain("Menu", screen.Replace("mainMenu", ""));
 		Assert.DoesNotContain("loadingPanel", screen);
-		Assert.Equal("Ad: banner\nAudio plays menuBGClip loop volume 1\n", Printed());
+		Assert.StartsWith("Ad: banner\nAudio plays menuBGClip loop volume 1\n", Printed());
 	}
 
 	[Fact]
@@ -238,5 +241,53 @@ public class GameTests
 		Tap("UIManager", "OnMainMenuPlayNextClicked");
 		Assert.Contains("2 [button]\n", Host.Render());
 		Assert.Equal(0, UIManager.SharedInstance.CurrentSelectedLevel);
+	}
+
+	[Fact]
+	public void PurchasesAreInitializedAtStart()
+	{
+		Assert.Contains("In App Purchase Manger Initialized!!!\n", Printed());
+		Assert.True(IAPController.SharedInstance.IsIAPInitialized);
+	}
+
+	[Fact]
+	public void UnpaidNoAdsFailsAndTheAdsGoOn()
+	{
+		Printed();
+		Tap("UIManager", "OnNoAdsClicked");
+		Tap("UIManager", "OnMainMenuEarnCashClicked");
+		Assert.Equal("InApp Purchase Failed. Reason = Payment declined\nAudio plays once buttonClip volume 1\nAd: interstitial on next\n", Printed());
+	}
+
+	[Fact]
+	public void PaidNoAdsRemovesTheAdsAndRestoreAwardsItAgain()
+	{
+		BillingService.SharedInstance.takesPayment = true;
+		IAPController.SharedInstance.PurchaseConsumableProduct(0);
+		Assert.Empty(BillingService.SharedInstance.Owned());
+		Tap("UIManager", "OnNoAdsClicked");
+		Assert.Equal(new List<string> { "com.example.game.noads" }, BillingService.SharedInstance.Owned());
+		PlayerPrefs.DeleteAll();
+		Printed();
+		Tap("UIManager", "OnRestoreClicked");
+		Tap("UIManager", "OnMainMenuEarnCashClicked");
+		Assert.Equal("Award user against purchased item.\nAudio plays once buttonClip volume 1\n", Printed());
+	}
+
+	[Fact]
+	public void ProductDetailsByIndexAndById()
+	{
+		Assert.Equal("com.example.game.noads", IAPController.SharedInstance.GetProductDetails(0).productId);
+		Assert.Null(IAPController.SharedInstance.GetProductDetails("com.example.game.coins").productId);
+	}
+
+	[Fact]
+	public void InitWithoutSkusOrSecretIsNotInitialized()
+	{
+		IAPManager manager = (IAPManager)Activator.CreateInstance(typeof(IAPManager), true);
+		manager.InitIAP(null, new List<string>(), "secret");
+		manager.InitIAP(null, new List<string> { "com.example.game.noads" }, string.Empty);
+		Assert.False(manager.IsInAppInitialized());
+		Assert.EndsWith("couldn't be found.\nAndroid Product Identifiers or Secret key couldn't be found.\n", Printed());
 	}
 }
