@@ -7,8 +7,11 @@ public class SocialSharingManager
 {
 	public static void ShowNativeShareDialog(string caption, string message, Texture2D image = null)
 	{
+		ShareSheet sheet = new ShareSheet { caption = caption, message = message };
 		if (image != null)
 		{
+			sheet.image = image;
 		}
+		sheet.Show();
 	}
 }

@@ -48,8 +48,12 @@ namespace LocalNotifications
 			localNotifiactions.Add(notif);
 		}
 
+		/// <summary>
+		/// The player is back, so the reminders scheduled before are cancelled.
+		/// </summary>
 		private void Init()
 		{
+			NotificationService.CancelAll();
 		}
 
 		/// <summary>
@@ -67,12 +71,18 @@ namespace LocalNotifications
 		{
 			for (int i = 0; i < localNotifiactions.Count; i++)
 			{
+				ScheduledNotification notification = new ScheduledNotification { title = localNotifiactions[i].title, message = localNotifiactions[i].message, delayInSeconds = localNotifiactions[i].timeDelayInSeconds };
 				if (icon != null)
 				{
+					notification.largeIcon = icon;
 				}
 				if (localNotifiactions[i].useCustomParams)
 				{
+					notification.vibrate = localNotifiactions[i].customParams.isVibrationEnabled;
+					notification.sound = localNotifiactions[i].customParams.soundName;
+					notification.smallIcon = localNotifiactions[i].customParams.iconName;
 				}
+				NotificationService.Schedule(notification);
 			}
 		}
 	}

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using IAP;
+using LocalNotifications;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -289,5 +290,35 @@ public class GameTests
 		manager.InitIAP(null, new List<string> { "com.example.game.noads" }, string.Empty);
 		Assert.False(manager.IsInAppInitialized());
 		Assert.EndsWith("couldn't be found.\nAndroid Product Identifiers or Secret key couldn't be found.\n", Printed());
+	}
+
+	[Fact]
+	public void PauseSchedulesTheRemindersAndANewStartCancelsThem()
+	{
+		Printed();
+		Host.Pause(true);
+		Assert.Equal("Notification \"Come back!\" \"Your levels are waiting.\" in 86400 s, large icon icon\nNotification \"Free cash\" \"Watch an ad to earn cash.\" in 259200 s, large icon icon, vibrate True, sound coins, small icon small_icon\n", Printed());
+		Host.Reset();
+		Scenes.Start();
+		Assert.Empty(NotificationService.scheduled);
+	}
+
+	[Fact]
+	public void AnAddedReminderIsScheduledAtTheNextPause()
+	{
+		LocalNotificationManager.SharedInstance.AddLocalNotificationToScheduler(new LocalNotificationModel { title = "Hi", message = "Play", timeDelayInSeconds = 60 });
+		Host.Pause(false);
+		Assert.Empty(NotificationService.scheduled);
+		Host.Pause(true);
+		Assert.Equal(60, NotificationService.scheduled[2].delayInSeconds);
+	}
+
+	[Fact]
+	public void ShareDialogWithAndWithoutAnImage()
+	{
+		Printed();
+		SocialSharingManager.ShowNativeShareDialog("My score", "I cleared level 3!");
+		SocialSharingManager.ShowNativeShareDialog("My score", "Look!", new Texture2D(64, 32));
+		Assert.Equal("Share \"My score\" \"I cleared level 3!\"\nShare \"My score\" \"Look!\", image 64x32\n", Printed());
 	}
 }
