@@ -187,13 +187,13 @@ namespace UnityEngine
 			return Host.Shown().FirstOrDefault(g => g.name == name);
 		}
 
-		public void SendMessage(string methodName, object value = null)
+		public void SendMessage(string methodName)
 		{
 			bool received = false;
 			foreach (Component component in components.ToArray())
 			{
 				object result;
-				received |= value == null ? Host.Call(component, methodName, out result) : Host.Call(component, methodName, out result, value);
+				received |= Host.Call(component, methodName, out result);
 			}
 			if (!received)
 			{
