@@ -126,8 +126,8 @@ public class UIManager : MonoBehaviour
 
 	private void Start()
 	{
-		// -1 is SleepTimeout.NeverSleep, keeping the screen on while the app runs.
-		Screen.sleepTimeout = -1;
+		// Keeps the screen on while the app runs.
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		AdsManager.Instance.ShowBanner();
 		// Exactly the main menu is shown at start; every other panel is hidden.
 		mainMenu.SetActive(value: true);
