@@ -26,8 +26,7 @@ public class UiTextAnimatorScript : MonoBehaviour
 
 	private IEnumerator PlayText()
 	{
-		string text = story;
-		foreach (char c in text)
+		foreach (char c in story)
 		{
 			txt.text += c;
 			// One click per character, including spaces.
