@@ -35,16 +35,16 @@ public class GenericPopup : MonoBehaviour
 
 	public PopupView Create(string heading, string body, string buttonTitle1, System.Action<GameObject> buttonClickEvent1, string buttonTitle2 = "", System.Action<GameObject> buttonClickEvent2 = null, string buttonTitle3 = "", System.Action<GameObject> buttonClickEvent3 = null)
 	{
-		GameObject gameObject = Object.Instantiate(popupPrefab, base.transform);
-		gameObject.transform.localScale = Vector3.one;
-		gameObject.transform.localPosition = Vector3.zero;
-		RectTransform component = gameObject.GetComponent<RectTransform>();
-		component.anchoredPosition = Vector2.zero;
+		GameObject popup = Object.Instantiate(popupPrefab, base.transform);
+		popup.transform.localScale = Vector3.one;
+		popup.transform.localPosition = Vector3.zero;
+		RectTransform rectTransform = popup.GetComponent<RectTransform>();
+		rectTransform.anchoredPosition = Vector2.zero;
 		// Zero sizeDelta with zero anchored position makes the popup fill its anchors, assuming
 		// the prefab is anchored stretch.
-		component.sizeDelta = Vector2.zero;
-		PopupView component2 = gameObject.GetComponent<PopupView>();
-		component2.Init(heading, body, buttonTitle1, buttonClickEvent1, buttonTitle2, buttonClickEvent2, buttonTitle3, buttonClickEvent3);
-		return component2;
+		rectTransform.sizeDelta = Vector2.zero;
+		PopupView popupView = popup.GetComponent<PopupView>();
+		popupView.Init(heading, body, buttonTitle1, buttonClickEvent1, buttonTitle2, buttonClickEvent2, buttonTitle3, buttonClickEvent3);
+		return popupView;
 	}
 }

@@ -368,10 +368,10 @@ public class UIManager : MonoBehaviour
 	{
 		for (int i = 0; i < numberOfLevels; i++)
 		{
-			GameObject gameObject = Object.Instantiate(levelPrefab, levelsParent);
-			gameObject.name = (i + 1).ToString();
-			gameObject.transform.localScale = Vector3.one;
-			gameObject.transform.localPosition = Vector3.zero;
+			GameObject level = Object.Instantiate(levelPrefab, levelsParent);
+			level.name = (i + 1).ToString();
+			level.transform.localScale = Vector3.one;
+			level.transform.localPosition = Vector3.zero;
 		}
 	}
 }

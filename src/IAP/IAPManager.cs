@@ -129,12 +129,12 @@ namespace IAP
 		/// <summary>
 		/// The store gives the product's id; an id it does not hold gives an empty product.
 		/// </summary>
-		public IAPProduct GetProductDetails(string produceID)
+		public IAPProduct GetProductDetails(string productID)
 		{
 			IAPProduct result = new IAPProduct();
-			if (BillingService.SharedInstance.Holds(produceID))
+			if (BillingService.SharedInstance.Holds(productID))
 			{
-				result.productId = produceID;
+				result.productId = productID;
 			}
 			return result;
 		}
