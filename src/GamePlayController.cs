@@ -31,7 +31,7 @@ public class GamePlayController : MonoBehaviour
 		// Runs before the singleton check, so a duplicate still activates the level child; needs
 		// CurrentSelectedLevel of at least 1.
 		levelParent.transform.GetChild(UIManager.SharedInstance.CurrentSelectedLevel - 1).gameObject.SetActive(true);
-		textObject.text = levelText[UIManager.SharedInstance.CurrentSelectedLevel - 1].ToString();
+		textObject.text = levelText[UIManager.SharedInstance.CurrentSelectedLevel - 1];
 		if (_controller == null)
 		{
 			_controller = this;
